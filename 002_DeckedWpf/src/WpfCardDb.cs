@@ -38,7 +38,7 @@ namespace DeckedWpf {
         /// </summary>
         public static int DBDIR_VERSION = 209;
 
-        public static string INSTALLED_DBDIR_MD5 = "2c24424c0d223f904471ae4fef93043e";
+        public static string INSTALLED_DBDIR_MD5 = "55eb0e151c0c1913f33e3c9bf95f7ee8";
 
         /// <summary>
         /// One shared client serves both update checks.

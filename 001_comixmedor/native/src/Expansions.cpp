@@ -1,5 +1,6 @@
 #include "Expansions.h"
 #include "Api.h"
+#include "Recognition.h"
 
 namespace Decked {
 
@@ -44,8 +45,47 @@ CardExpansion* CardExpansionList::getExpansionById(const char* id) {
   return nullptr;
 }
 
-bool CardExpansionList::parseSetList(const char*) { notYet("reading the set list (the card database work)"); }
-CardExpansionList CardExpansionList::reverse() const { notYet("the set list (the card database work)"); }
-CardExpansionList CardExpansionList::filter(const char*) const { notYet("the set list (the card database work)"); }
+// The set list: {"blocks": [{"title", "expansions": [{"id", "title", "orb", "orbmd5", "icon",
+// "icons": {rarity: file}}]}]}.
+bool CardExpansionList::parseSetList(const char* doc) {
+  JsonReader json(string(doc ? doc : ""));
+  JsonReader blocks = json.get("blocks");
+  if (!json.isValid() || blocks.size() == 0) return false;
+  mBlocks.clear();
+  for (int b = 0; b < blocks.size(); ++b) {
+    JsonReader jb = blocks.at(b);
+    CardBlock block(jb.str("title"));
+    JsonReader exps = jb.get("expansions");
+    for (int e = 0; e < exps.size(); ++e) {
+      JsonReader je = exps.at(e);
+      CardExpansion exp(je.str("id"), je.str("title"), je.str("orb"), je.str("orbmd5"));
+      exp.setIcon("", je.str("icon").c_str());
+      JsonReader icons = je.get("icons");
+      for (const string& rarity : icons.keys()) exp.setIcon(rarity.c_str(), icons.str(rarity.c_str()).c_str());
+      block.pushExpansion(exp);
+    }
+    mBlocks.push_back(block);
+  }
+  return true;
+}
+
+CardExpansionList CardExpansionList::reverse() const {
+  CardExpansionList out;
+  out.mBlocks.assign(mBlocks.rbegin(), mBlocks.rend());
+  return out;
+}
+
+// The expansions whose title or id holds txt, in blocks that keep at least one.
+CardExpansionList CardExpansionList::filter(const char* txt) const {
+  string t = lower(txt ? txt : "");
+  CardExpansionList out;
+  for (const CardBlock& b : mBlocks) {
+    CardBlock kept(b.mTitle);
+    for (const CardExpansion& e : b.mExpansions)
+      if (lower(e.getTitle()).find(t) != string::npos || lower(e.getId()).find(t) != string::npos) kept.pushExpansion(e);
+    if (kept.getExpansionCount() > 0) out.mBlocks.push_back(kept);
+  }
+  return out;
+}
 
 }

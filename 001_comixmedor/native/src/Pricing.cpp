@@ -1,5 +1,8 @@
 #include "Pricing.h"
 #include "Api.h"
+#include "Recognition.h"
+
+#include <filesystem>
 
 namespace Decked {
 
@@ -40,8 +43,25 @@ void PricerSystem::addPricer(CardPriceSource* src) {
 CardPrice PricerSystem::fetchPrice(const string&, int) { notYet("prices (the prices and reports work)"); }
 
 string formatCents(const CardPriceSource*, int) { notYet("prices (the prices and reports work)"); }
-bool parsePricingJson(const string&, const string&, CardPriceSourceManager&) {
-  notYet("the pricing file (the prices and reports work)");
+// The pricing file: {"sources": [{"id", "name", "currency", "desc", "index", "icon"}]}; each icon
+// is a file under iconBasePath.
+bool parsePricingJson(const string& src, const string& iconBasePath, CardPriceSourceManager& dest) {
+  JsonReader json(src);
+  JsonReader sources = json.get("sources");
+  if (!json.isValid()) return false;
+  for (int i = 0; i < sources.size(); ++i) {
+    JsonReader js = sources.at(i);
+    CardPriceSource s;
+    s.sourceId = js.str("id");
+    s.name = js.str("name");
+    s.currency = js.str("currency");
+    s.desc = js.str("desc");
+    s.indexUrl = js.str("index");
+    string icon = js.str("icon");
+    s.iconPath = icon.empty() ? "" : (std::filesystem::u8path(iconBasePath) / std::filesystem::u8path(icon)).u8string();
+    dest.add(s);
+  }
+  return true;
 }
 
 }
