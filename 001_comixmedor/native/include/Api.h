@@ -25,7 +25,7 @@ struct DbDirUpdateInfo;
 
 string formatCents(const CardPriceSource* source, int cents);
 bool parsePricingJson(const string& src, const string& iconBasePath, CardPriceSourceManager& dest);
-void computeMissing(CardCollection& coll, CardDatabase& db, const Deck& original, Deck& missing, Deck& remaining);
+void computeMissing(CardCollection& coll, CardDatabase& db, Deck& original, Deck& missing, Deck& remaining);
 int totalQtyForName(CardCollection* coll, CardDatabase* db, const char* cardname);
 int totalQtyForSearch(const CardCollection& coll, const SearchCardResults& results);
 string exportToCsv(CardCollection* coll, DbSystem* db, CardPriceSource* priceSource);
@@ -114,6 +114,9 @@ DbDirUpdateInfo parseUpdateInfo(const char* data);
 // Downloads url through the host's registered fetch callback; false when none is registered or
 // the download failed.
 bool fetchUrl(const string& url, string& body);
+// Backslash escapes for newlines, tabs and backslashes, so a text fits on one line of a field.
+string escapeText(const string& s);
+string unescapeText(const string& s);
 // The error of work that a later change implements.
 [[noreturn]] void notYet(const char* work);
 #endif

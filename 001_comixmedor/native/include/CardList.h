@@ -78,6 +78,8 @@ public:
   string notes() const;
   void setNotes(const string& notes);
 #ifndef SWIG
+  const CardSet& main() const { return mMain; }
+  const CardSet& sb() const { return mSb; }
 private:
   CardSet mMain, mSb;
   string mNotes;

@@ -144,9 +144,9 @@ string CardUtils::imageHdUrl(const Card& c) { return getArtBaseUrl() + "/" + c.a
 string CardUtils::cardSharkChartUrl(const Card& c) {
   return cardsBaseUrl() + "/pricechart/" + std::to_string(c.mvid()) + ".png";
 }
+// The deck's text in the address of the sharing page.
 string CardUtils::shareDeckUrl(const string& name, const Deck& deck) {
-  (void)name; (void)deck;
-  notYet("sharing a deck (the collections and deck files work)");
+  return cardsBaseUrl() + "/decks/share?name=" + escapeUrl(name) + "&deck=" + escapeUrl(DeckFormatter(deck).exportMtgoText());
 }
 
 SetIcon::SetIcon(const char* expansion, const char* rarity) {

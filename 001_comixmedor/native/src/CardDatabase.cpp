@@ -165,10 +165,4 @@ bool CardDatabase::getCardDraftRec(int mvid, CardDraftRec& rec) {
 
 void CardDatabase::searchCards(SearchCardParams&, SearchCardResults&) { notYet("card search (the card search work)"); }
 
-int totalQtyForName(CardCollection*, CardDatabase*, const char*) { notYet("collections (the collections and deck files work)"); }
-void computeMissing(CardCollection&, CardDatabase&, const Deck&, Deck&, Deck&) {
-  notYet("collections (the collections and deck files work)");
-}
-void addDeck(CardCollection&, Deck&) { notYet("collections (the collections and deck files work)"); }
-
 }

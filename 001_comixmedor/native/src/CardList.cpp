@@ -1,5 +1,6 @@
 #include "CardList.h"
 #include "Api.h"
+#include "DbSystem.h"
 
 #include <algorithm>
 #include <random>
@@ -136,10 +137,74 @@ string Deck::notes() const { return mNotes; }
 void Deck::setNotes(const string& notes) { mNotes = notes; }
 
 DeckFormatter::DeckFormatter(const Deck& deck) : mDeck(deck) {}
-string DeckFormatter::exportMtgoText() { notYet("deck files (the collections and deck files work)"); }
-string DeckFormatter::exportDec() { notYet("deck files (the collections and deck files work)"); }
+
+// "4 Name" lines, a blank line, then the sideboard's.
+string DeckFormatter::exportMtgoText() {
+  string out;
+  for (const auto& kv : mDeck.main().mCards) out += std::to_string(kv.second.qty()) + " " + kv.first + "\n";
+  if (!mDeck.sb().isEmpty()) out += "\n";
+  for (const auto& kv : mDeck.sb().mCards) out += std::to_string(kv.second.qty()) + " " + kv.first + "\n";
+  return out;
+}
+
+// "4 [SET] Name" lines, "SB: 2 [SET] Name" for the sideboard, and "// " lines of notes.
+string DeckFormatter::exportDec() {
+  string out;
+  for (const string& line : split(mDeck.notes(), '\n')) out += "// " + line + "\n";
+  for (const auto& kv : mDeck.main().mCards)
+    out += std::to_string(kv.second.qty()) + " [" + kv.second.expansion() + "] " + kv.first + "\n";
+  for (const auto& kv : mDeck.sb().mCards)
+    out += "SB: " + std::to_string(kv.second.qty()) + " [" + kv.second.expansion() + "] " + kv.first + "\n";
+  return out;
+}
 
 DeckLoader::DeckLoader(Deck* deck, DbSystem* db) : mDeck(deck), mDb(db) {}
-void DeckLoader::loadDec(const string&) { notYet("deck files (the collections and deck files work)"); }
+
+// Reads what exportDec and exportMtgoText write. A blank line or a "Sideboard" line after main
+// cards starts the sideboard; a name the card database does not know is skipped.
+void DeckLoader::loadDec(const string& text) {
+  CardDatabase& db = mDb->getDb();
+  vector<string> notes;
+  bool inSideboard = false, hadMain = false;
+  for (string line : split(text, '\n')) {
+    line = trim(line);
+    if (startsWith(line, "//")) {
+      notes.push_back(line.size() > 2 && line[2] == ' ' ? line.substr(3) : line.substr(2));
+      continue;
+    }
+    if (line.empty() || lower(line) == "sideboard" || lower(line) == "sideboard:") {
+      if (hadMain) inSideboard = true;
+      continue;
+    }
+    bool sb = inSideboard;
+    if (startsWith(line, "SB:")) {
+      sb = true;
+      line = trim(line.substr(3));
+    }
+    size_t sp = line.find(' ');
+    string count = line.substr(0, sp);
+    if (!count.empty() && (count.back() == 'x' || count.back() == 'X')) count.pop_back();
+    if (sp == string::npos || !isint(count)) continue;
+    string name = trim(line.substr(sp + 1)), set;
+    if (startsWith(name, "[") && name.find(']') != string::npos) {
+      set = name.substr(1, name.find(']') - 1);
+      name = trim(name.substr(name.find(']') + 1));
+    }
+    Card card;
+    bool found = (!set.empty() && db.findCardByNameAndSet(name.c_str(), set.c_str(), card)) ||
+                 db.findCardByName(name.c_str(), card);
+    if (!found) {
+      log(LOGLEVEL_WARN, ("deck: no card named " + name).c_str());
+      continue;
+    }
+    (sb ? mDeck->sb() : mDeck->main()).addCard(card, std::stoi(count));
+    hadMain = hadMain || !sb;
+  }
+  if (!notes.empty()) {
+    string joined;
+    for (size_t i = 0; i < notes.size(); ++i) joined += (i ? "\n" : "") + notes[i];
+    mDeck->setNotes(joined);
+  }
+}
 
 }

@@ -135,22 +135,23 @@ string escapeUrl(const string& s) {
   return out;
 }
 
-static string escapeProperty(const string& s) {
+string escapeText(const string& s) {
   string out;
   for (char c : s) {
     if (c == '\\') out += "\\\\";
     else if (c == '\n') out += "\\n";
+    else if (c == '\t') out += "\\t";
     else out += c;
   }
   return out;
 }
 
-static string unescapeProperty(const string& s) {
+string unescapeText(const string& s) {
   string out;
   for (size_t i = 0; i < s.size(); ++i) {
     if (s[i] == '\\' && i + 1 < s.size()) {
       ++i;
-      out += s[i] == 'n' ? '\n' : s[i];
+      out += s[i] == 'n' ? '\n' : s[i] == 't' ? '\t' : s[i];
     } else {
       out += s[i];
     }
@@ -160,7 +161,7 @@ static string unescapeProperty(const string& s) {
 
 void serializePropertyFile(const map<string, string>& data, string& dest) {
   dest.clear();
-  for (const auto& kv : data) dest += escapeProperty(kv.first) + "=" + escapeProperty(kv.second) + "\n";
+  for (const auto& kv : data) dest += escapeText(kv.first) + "=" + escapeText(kv.second) + "\n";
 }
 
 bool deserializePropertyFile(const string& src, map<string, string>& dest) {
@@ -171,7 +172,7 @@ bool deserializePropertyFile(const string& src, map<string, string>& dest) {
     if (trim(line).empty() || line[0] == '#') continue;
     size_t eq = line.find('=');
     if (eq == string::npos) return false;
-    dest[unescapeProperty(line.substr(0, eq))] = unescapeProperty(line.substr(eq + 1));
+    dest[unescapeText(line.substr(0, eq))] = unescapeText(line.substr(eq + 1));
   }
   return true;
 }
