@@ -10,6 +10,9 @@ namespace Decked {
 
 class SearchCardParams;
 class SearchCardResults;
+#ifndef SWIG
+struct SqlArg;
+#endif
 
 class CardDatabase {
 public:
@@ -38,7 +41,7 @@ private:
   bool mOwned = false;
   std::recursive_mutex mMutex;
   bool openFlags(const char* filename, int flags);
-  bool findOne(const char* where, const vector<string>& args, Card& res);
+  bool findOne(const char* where, const vector<SqlArg>& args, Card& res);
 #endif
 };
 
