@@ -121,7 +121,7 @@ namespace DeckedWpf {
         /// <summary>
         /// SortText matters only when this sort type is selected.
         /// </summary>
-        public bool IsSortByText { get { return mSelectedSortedType.SortType == CardSortType.SortText; } }
+        public bool IsSortByText { get { return mSelectedSortedType.SortType == CardSortType.SORTBY_TEXT; } }
         /// <summary>
         /// Every change re-sorts and rebuilds the rows.
         /// </summary>

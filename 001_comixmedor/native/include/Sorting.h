@@ -37,6 +37,7 @@ public:
 #ifndef SWIG
 private:
   struct SortedList { CardList list; bool sideboard; bool missing; };
+  void addLists(const CardSet& part, bool sideboard, bool missing);
   CardSortType mSortType = SORTBY_TYPE;
   string mSortText;
   Deck* mDeck = nullptr;
@@ -79,6 +80,7 @@ public:
   int factorTotal(int i) const;
 #ifndef SWIG
   vector<std::pair<string, int>> mFactors;
+  int mTotal = 0;  // what the percentages are shares of
   void add(const string& title, int qty);
 #endif
 };
@@ -143,7 +145,6 @@ public:
   double pctForDraw(int draw) const;
   ManaDrawStats();
 #ifndef SWIG
-  CardDatabase* mDb = nullptr;
 private:
   int mMinDraw = 0;
   vector<double> mPct;
