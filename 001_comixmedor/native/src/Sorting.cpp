@@ -1,12 +1,13 @@
 #include "Sorting.h"
 #include "Api.h"
+#include "CardDatabase.h"
 #include "Collection.h"
 
 #include <algorithm>
+#include <cmath>
 
 namespace Decked {
 
-static const char* kAnalysisWork = "deck analysis (the deck analysis work)";
 
 namespace {
 const char* kTypes[] = {"Creature", "Planeswalker", "Instant", "Sorcery", "Artifact", "Enchantment", "Land"};
@@ -204,27 +205,162 @@ DeckStatsAggregate DeckStats::manaCurve() const { return mCurve; }
 
 CardTotals::CardTotals() {}
 int CardTotals::sumTotal() const { return mSum; }
-int CardTotals::total(const char*, const char*) const { notYet(kAnalysisWork); }
+
+// The quantity of cards whose property p ("type", "color", "rarity", "cmc" or "set") is v.
+int CardTotals::total(const char* p, const char* v) const {
+  auto it = mTotals.find({p ? p : "", v ? v : ""});
+  return it == mTotals.end() ? 0 : it->second;
+}
+
 void CardTotals::reset() {
   mTotals.clear();
   mSum = 0;
 }
-void CardTotals::add(const Card&, int) { notYet(kAnalysisWork); }
+
+void CardTotals::add(const Card& c, int qty) {
+  mSum += qty;
+  for (const char* t : kTypes)
+    if (c.type().find(t) != string::npos) mTotals[{"type", t}] += qty;
+  string colors = c.row.colors.empty() ? "C" : c.row.colors;
+  for (char l : colors) mTotals[{"color", string(1, l)}] += qty;
+  mTotals[{"rarity", c.rarity()}] += qty;
+  mTotals[{"cmc", std::to_string(c.cmc())}] += qty;
+  mTotals[{"set", c.expansion()}] += qty;
+}
+
+namespace {
+const char* kBasics[] = {"Plains", "Island", "Swamp", "Mountain", "Forest"};
+const string kColors = "WUBRG";
+}
 
 AddLandsCalculator::AddLandsCalculator() {}
 void AddLandsCalculator::setReplace(bool v) { mReplace = v; }
 void AddLandsCalculator::setReplaceBasic(bool v) { mReplaceBasic = v; }
 bool AddLandsCalculator::isReplace() const { return mReplace; }
 bool AddLandsCalculator::isReplaceBasic() const { return mReplaceBasic; }
-string AddLandsCalculator::getHeading() const { notYet(kAnalysisWork); }
-double AddLandsCalculator::guessSettings(const Deck&) { notYet(kAnalysisWork); }
-void AddLandsCalculator::calculate(CardDatabase&, const Deck&, double) { notYet(kAnalysisWork); }
-void AddLandsCalculator::apply(Deck&) { notYet(kAnalysisWork); }
+
+string AddLandsCalculator::getHeading() const {
+  int n = 0;
+  for (const Card& c : mLands) n += c.qty();
+  return "Add " + std::to_string(n) + " basic land" + (n == 1 ? "" : "s") +
+         (mReplace ? ", replacing every land" : mReplaceBasic ? ", replacing the basic lands" : "");
+}
+
+// Replaces the basic lands the deck has already; a deck of more than 45 cards gets 40% lands,
+// a smaller one 42.5%.
+double AddLandsCalculator::guessSettings(const Deck& deck) {
+  bool hasBasics = false;
+  for (const auto& kv : deck.main().mCards) hasBasics = hasBasics || kv.second.isBasicLand();
+  mReplace = false;
+  mReplaceBasic = hasBasics;
+  return deck.main().totalQty() > 45 ? 40.0 : 42.5;
+}
+
+// Basic lands that make pct percent of the deck with the lands it keeps, split between the colours
+// in proportion to the coloured symbols of the spells' costs.
+void AddLandsCalculator::calculate(CardDatabase& db, const Deck& deck, double pct) {
+  mLands.clear();
+  int spells = 0, kept = 0;
+  double symbols[5] = {};
+  for (const auto& kv : deck.main().mCards) {
+    const Card& c = kv.second;
+    if (c.isLand()) {
+      if (!mReplace && !(mReplaceBasic && c.isBasicLand())) kept += c.qty();
+      continue;
+    }
+    spells += c.qty();
+    ManaSymbols syms(c.manaCost().c_str());
+    for (int i = 0; i < syms.count(); ++i)
+      for (char l : syms.get(i))
+        if (kColors.find(l) != string::npos) symbols[kColors.find(l)] += c.qty();
+  }
+  double p = std::min(std::max(pct, 0.0), 99.0) / 100.0;
+  int lands = (int)std::lround(spells * p / (1 - p)) - kept;
+  double all = symbols[0] + symbols[1] + symbols[2] + symbols[3] + symbols[4];
+  if (lands <= 0 || all <= 0) return;
+  // Largest remainders, so the counts add up to the lands wanted.
+  int counts[5], given = 0;
+  vector<std::pair<double, int>> rest;
+  for (int i = 0; i < 5; ++i) {
+    double share = lands * symbols[i] / all;
+    counts[i] = (int)share;
+    given += counts[i];
+    rest.emplace_back(share - counts[i], i);
+  }
+  std::sort(rest.rbegin(), rest.rend());
+  for (int i = 0; given < lands; ++i, ++given) counts[rest[i].second]++;
+  for (int i = 0; i < 5; ++i) {
+    Card land;
+    if (counts[i] == 0 || !db.findCardByName(kBasics[i], land)) continue;
+    land.setQty(counts[i]);
+    mLands.push_back(land);
+  }
+}
+
+void AddLandsCalculator::apply(Deck& deck) {
+  vector<string> remove;
+  for (const auto& kv : deck.main().mCards)
+    if (kv.second.isLand() && (mReplace || (mReplaceBasic && kv.second.isBasicLand()))) remove.push_back(kv.first);
+  for (const string& name : remove) deck.main().mCards.erase(name);
+  for (const Card& land : mLands) deck.main().addCard(land, land.qty());
+}
+
 int AddLandsCalculator::getLandCount() const { return (int)mLands.size(); }
 void AddLandsCalculator::getLand(int idx, Card& dest) const { dest = mLands.at(idx); }
 
 ManaDrawStats::ManaDrawStats() {}
-void ManaDrawStats::setupDeck(const Deck&, const CardProdMana&, int, int) { notYet(kAnalysisWork); }
-double ManaDrawStats::pctForDraw(int) const { notYet(kAnalysisWork); }
+
+// For each number of cards drawn from minDraw to maxDraw, the chance (in percent) of holding, for
+// every mana type, at least the target's number of cards that produce it: the multivariate
+// hypergeometric law over the main part, each card counted by the types it produces.
+void ManaDrawStats::setupDeck(const Deck& deck, const CardProdMana& target, int minDraw, int maxDraw) {
+  static const string order = "UWGRBCA";  // ManaType order
+  map<int, int> byMask;                   // produced types as a bit mask -> cards
+  int total = 0;
+  for (const auto& kv : deck.main().mCards) {
+    int mask = 0;
+    for (char l : kv.second.row.prodMana) {
+      if (l == 'A') mask |= 0x1F;
+      else if (order.find(l) != string::npos) mask |= 1 << order.find(l);
+    }
+    if (mask) mask |= 1 << MANA_TYPE_ANY;
+    byMask[mask] += kv.second.qty();
+    total += kv.second.qty();
+  }
+  vector<int> need;
+  for (int t = 0; t < 7; ++t) need.push_back(std::max(0, target.mana[t]));
+  auto choose = [](int n, int k) {
+    if (k < 0 || k > n) return 0.0;
+    double r = 1;
+    for (int i = 1; i <= k; ++i) r = r * (n - k + i) / i;
+    return r;
+  };
+  // A state: the cards drawn so far and, per type, the producers held (capped at the need),
+  // with the number of ways to draw it.
+  mMinDraw = minDraw;
+  mPct.clear();
+  for (int n = minDraw; n <= maxDraw; ++n) {
+    map<std::pair<int, vector<int>>, double> ways{{{0, vector<int>(7)}, 1.0}};
+    for (const auto& cat : byMask) {
+      map<std::pair<int, vector<int>>, double> next;
+      for (const auto& st : ways)
+        for (int j = 0; j <= cat.second && st.first.first + j <= n; ++j) {
+          vector<int> held = st.first.second;
+          for (int t = 0; t < 7; ++t)
+            if (cat.first & (1 << t)) held[t] = std::min(need[t], held[t] + j);
+          next[{st.first.first + j, held}] += st.second * choose(cat.second, j);
+        }
+      ways.swap(next);
+    }
+    double all = choose(total, n);
+    auto good = ways.find({n, need});
+    mPct.push_back(all > 0 && good != ways.end() ? 100.0 * good->second / all : 0);
+  }
+}
+
+double ManaDrawStats::pctForDraw(int draw) const {
+  int i = draw - mMinDraw;
+  return i >= 0 && i < (int)mPct.size() ? mPct[i] : 0;
+}
 
 }
