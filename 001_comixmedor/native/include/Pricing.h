@@ -76,6 +76,8 @@ public:
   void addPricer(CardPriceSource* src);
   CardPrice fetchPrice(const string& sourceId, int mvid);
 #ifndef SWIG
+  // The price of a card at a source, which need not be registered.
+  CardPrice price(CardPriceSource* src, int mvid);
 private:
   struct Index;
   string mFolder;
