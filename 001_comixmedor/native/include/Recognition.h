@@ -7,10 +7,46 @@
 
 namespace Decked {
 
+// A card that a crop may show, with its score from 0 (nothing alike) to 100 (the same image).
 class MatchResult {
+public:
+  int mvid;
+  double score;
+  MatchResult();
 };
 
+// The matches of one crop, best first, and how long the analysis took.
 class ImageAnalyzerResult {
+public:
+  int matchCount() const;
+  MatchResult getMatch(int i) const;
+  int elapsedMs;
+  ImageAnalyzerResult();
+#ifndef SWIG
+  vector<MatchResult> mMatches;
+#endif
+};
+
+// Recognises cards in camera crops against the recognition models ("orbs") loaded by path.
+// An orb is a text file: a line "orb 1 <width> <height>", then a line "<mvid> <hex>" per card,
+// the hex being its reference image, width x height grey bytes, row by row.
+class ImageAnalyzer {
+public:
+  ImageAnalyzer();
+  bool loadModel(const char* path);
+  bool unloadModel(const char* path);
+  void unloadAll();
+  int modelCount() const;
+  ImageAnalyzerResult analyze(const unsigned char* loadmem_bytes, int width, int height);
+#ifndef SWIG
+private:
+  struct Model {
+    int width = 0, height = 0;
+    vector<std::pair<int, vector<double>>> refs;  // mvid, normalised reference image
+  };
+  map<string, Model> mModels;
+  mutable std::mutex mMutex;
+#endif
 };
 
 // Reads a JSON document for the core's own parsers; a missing key or a value of another type

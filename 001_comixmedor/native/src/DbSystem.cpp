@@ -1,7 +1,9 @@
 #include "DbSystem.h"
 #include "Api.h"
 
+#include <atomic>
 #include <filesystem>
+#include <fstream>
 
 namespace fs = std::filesystem;
 
@@ -73,9 +75,31 @@ string getSetIconPath(const char* basePath, CardExpansionList* expList, const ch
 }
 
 FileCache::FileCache(const char* dir) : mDir(dir ? dir : "") {}
-string FileCache::load(const char*) { notYet("the file cache (the card recognition work)"); }
-string FileCache::save(const char*, int, const unsigned char*, const char*) {
-  notYet("the file cache (the card recognition work)");
+
+// The absolute path of a cached file, or "" when it is not cached.
+string FileCache::load(const char* relPath) { return existing((fs::u8path(mDir) / fs::u8path(relPath ? relPath : "")).u8string()); }
+
+// Writes the bytes under relPath when their md5 is the one given (or none is given): into a file
+// of this call's own, then renamed over the cached one, so a reader never sees half a file.
+string FileCache::save(const char* relPath, int len, const unsigned char* loadmem_bytes, const char* md5) {
+  if (md5 && *md5 && lower(Decked::md5(loadmem_bytes, len)) != lower(md5)) return "";
+  fs::path dest = fs::u8path(mDir) / fs::u8path(relPath ? relPath : "");
+  std::error_code ec;
+  fs::create_directories(dest.parent_path(), ec);
+  static std::atomic<long long> serial{0};
+  fs::path tmp = dest;
+  tmp += ".tmp" + std::to_string(ticksNow()) + "-" + std::to_string(serial++);
+  {
+    std::ofstream out(tmp, std::ios::binary);
+    out.write(reinterpret_cast<const char*>(loadmem_bytes), len > 0 ? len : 0);
+    if (!out) return "";
+  }
+  fs::rename(tmp, dest, ec);
+  if (ec) {
+    fs::remove(tmp, ec);
+    return "";
+  }
+  return existing(dest.u8string());
 }
 
 }
