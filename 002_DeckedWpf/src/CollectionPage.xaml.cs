@@ -29,7 +29,7 @@ namespace DeckedWpf
         /// <summary>
         /// Only the selected card's row is refreshed, whichever card changed.
         /// </summary>
-        private void CollRef_OnQtyChanged(UiCollection coll, com.ixmedor.Card card) {
+        private void CollRef_OnQtyChanged(object coll, com.ixmedor.Card card) {
             if(SelectedUiCard != null) {
                 SelectedUiCard.RefreshCollQty();
             }

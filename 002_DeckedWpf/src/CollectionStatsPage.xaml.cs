@@ -32,6 +32,7 @@ namespace DeckedWpf
                 // The id-to-index map is new on every refresh. It only merges repeated ids within
                 // this one report.
                 Dictionary<string, int> save = new Dictionary<string, int>();
+                Rows.Clear();
                 ShowReport(report, source, save);
             }
         }

@@ -105,7 +105,7 @@ namespace DeckedWpf
             if(link == null) {
                 return;
             }
-            Process.Start(link);
+            Process.Start(new ProcessStartInfo(link) { UseShellExecute = true });
         }
     }
 }

@@ -27,5 +27,6 @@ public static class DbCrossCoreLogging
 
     public static void InitLogging()
     {
+        register_logger(logCallback);
     }
 }

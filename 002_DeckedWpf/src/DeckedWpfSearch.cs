@@ -56,7 +56,7 @@ namespace DeckedWpf
         /// A quantity change only refreshes counts; the search is not run again, so the result rows
         /// and paging stay as they are.
         /// </summary>
-        void mColl_OnQtyChanged(UiCollection coll, Card card)
+        void mColl_OnQtyChanged(object coll, Card card)
         {
             SearchResults.NotifyCollQtyChanged();
             UpdateColectionSearchQuantity();

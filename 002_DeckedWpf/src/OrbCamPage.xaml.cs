@@ -264,6 +264,7 @@ namespace DeckedWpf {
       }
 
       public OrbCamPage() {
+         InitializeComponent();
          string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ixmedor", "orbs");
          Directory.CreateDirectory(dir);
          orbCache = new FileCache(dir);
@@ -409,7 +410,7 @@ namespace DeckedWpf {
       }
 
       private void CardCamSetRow_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-         var row = ((sender as DockPanel).DataContext) as CardCamSetRow;
+         var row = ((sender as DockPanel).DataContext) as OrbCamSetRow;
          if (row != null) {
             row.Selected = !row.Selected;
          }

@@ -103,7 +103,7 @@ namespace DeckedWpf
         }
 
         private void Buy_Click(object sender, RoutedEventArgs e) {
-            System.Diagnostics.Process.Start("https://shop.example/pricing/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://shop.example/pricing/") { UseShellExecute = true });
         }
 
         private void TextBlock_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {

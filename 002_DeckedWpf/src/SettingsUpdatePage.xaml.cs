@@ -86,7 +86,7 @@ namespace DeckedWpf
 
         private void Update_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://updates.example/download/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://updates.example/download/") { UseShellExecute = true });
         }
     }
 }

@@ -5,14 +5,6 @@ using System.ComponentModel;
 using System.IO;
 
 namespace DeckedWpf {
-    /// <summary>
-    /// Binding class for Deck sort types
-    /// </summary>
-    public class UiSortDeckOption {
-        public string Title { get; set; }
-        public CardSortType SortType { get; set; }
-    }
-
     public class UiDeck : INotifyPropertyChanged {
         public com.ixmedor.Deck Deck { get { return mDeck; } }
         public string Filename { get { return String.IsNullOrEmpty(mFilePath) ? "<New Deck>" : Path.GetFileName(mFilePath); } }
@@ -77,7 +69,7 @@ namespace DeckedWpf {
         public void Save() {
             string outpath = String.IsNullOrEmpty(mFilePath) ? UnsavedDeckPath : mFilePath;
 
-            FileInfo fi = new FileInfo(outpath);
+            System.IO.FileInfo fi = new System.IO.FileInfo(outpath);
             string fileExtension = fi.Extension.ToLower();
 
             DeckFormatter fmt = new DeckFormatter(mDeck);

@@ -124,11 +124,18 @@ string unescapeText(const string& s);
 
 #ifndef SWIG
 // Plain exports that the host program imports itself.
+#ifdef _WIN32
+#define DBX_EXPORT __declspec(dllexport)
+#define DBX_CALL __stdcall
+#else
+#define DBX_EXPORT __attribute__((visibility("default")))
+#define DBX_CALL
+#endif
 extern "C" {
-typedef int (*FetchUrlFn)(const char* url, void* networkData);
-typedef void (*LoggerFn)(int level, const char* msg);
-__attribute__((visibility("default"))) void register_fetch_url(FetchUrlFn cb);
-__attribute__((visibility("default"))) void alloc_network_data(void* data, const unsigned char* src, int len);
-__attribute__((visibility("default"))) void register_logger(LoggerFn cb);
+typedef int(DBX_CALL* FetchUrlFn)(const char* url, void* networkData);
+typedef void(DBX_CALL* LoggerFn)(int level, const char* msg);
+DBX_EXPORT void register_fetch_url(FetchUrlFn cb);
+DBX_EXPORT void alloc_network_data(void* data, const unsigned char* src, int len);
+DBX_EXPORT void register_logger(LoggerFn cb);
 }
 #endif
