@@ -42,8 +42,9 @@ public:
   string getPriceIconPath(const char* sourceId);
   CardExpansionList& getExpList();
   CardDatabase& getDb();
+  // Prices cards from the sources of getPriceSource, with one cache for the program.
+  PricerSystem& getPricer();
 #ifndef SWIG
-  PricerSystem& getPricer() { return mPricer; }
 private:
   DbDir mDir;
   CardDatabase mDb;

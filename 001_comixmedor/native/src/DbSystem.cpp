@@ -60,6 +60,7 @@ string DbSystem::getPriceIconPath(const char* sourceId) {
 
 CardExpansionList& DbSystem::getExpList() { return mExpList; }
 CardDatabase& DbSystem::getDb() { return mDb; }
+PricerSystem& DbSystem::getPricer() { return mPricer; }
 
 // The absolute path of the expansion's icon (for the rarity, else its default) when it exists.
 string getSetIconPath(const char* basePath, CardExpansionList* expList, const char* exp) {
