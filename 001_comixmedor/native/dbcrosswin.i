@@ -21,6 +21,38 @@
 
 %include <std_string.i>
 %include <arrays_csharp.i>
+
+// Strings cross as UTF-8 both ways, whatever the system's code page (CMake runs SWIG with
+// SWIG_CSHARP_NO_STRING_HELPER, so this helper takes the place of SWIG's own).
+%define UTF8 "global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPUTF8Str)" %enddef
+%typemap(imtype, inattributes="[" UTF8 "]", outattributes="[return: " UTF8 "]") char *, const char *, std::string, const std::string & "string"
+%insert(runtime) %{
+typedef char * (SWIGSTDCALL* SWIG_CSharpStringHelperCallback)(const char *);
+static SWIG_CSharpStringHelperCallback SWIG_csharp_string_callback = NULL;
+extern "C" SWIGEXPORT void SWIGSTDCALL SWIGRegisterStringCallback_dbcrosswin(SWIG_CSharpStringHelperCallback callback) {
+  SWIG_csharp_string_callback = callback;
+}
+%}
+%pragma(csharp) imclasscode=%{
+  protected class SWIGStringHelper {
+    [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPUTF8Str)]
+    public delegate string SWIGStringDelegate([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPUTF8Str)] string message);
+    static SWIGStringDelegate stringDelegate = new SWIGStringDelegate(CreateString);
+
+    [global::System.Runtime.InteropServices.DllImport("dbcrosswin", EntryPoint="SWIGRegisterStringCallback_dbcrosswin")]
+    public static extern void SWIGRegisterStringCallback_dbcrosswin(SWIGStringDelegate stringDelegate);
+
+    static string CreateString(string cString) {
+      return cString;
+    }
+
+    static SWIGStringHelper() {
+      SWIGRegisterStringCallback_dbcrosswin(stringDelegate);
+    }
+  }
+
+  static protected SWIGStringHelper swigStringHelper = new SWIGStringHelper();
+%}
 %apply unsigned char INPUT[] { const unsigned char* loadmem_bytes };
 
 // Proxies dispose as the kept ones do: the finalizer calls a public Dispose().
