@@ -8,7 +8,7 @@ Directory.CreateDirectory(baseDir);
 
 var sys = new DbSystem();
 // The md5 of dbdir-209.zip, as WpfCardDb.INSTALLED_DBDIR_MD5 gives it.
-string res = sys.init(baseDir, Path.Combine(AppContext.BaseDirectory, "dbdir-209.zip"), 209, "55eb0e151c0c1913f33e3c9bf95f7ee8");
+string res = sys.init(baseDir, Path.Combine(AppContext.BaseDirectory, "dbdir-209.zip"), 209, "0d4ec357905a25b305e1a5953b982373");
 if (res.Length > 0)
 {
     Console.Error.WriteLine(res);

@@ -39,7 +39,7 @@ namespace DeckedWpf {
         /// </summary>
         public static int DBDIR_VERSION = 209;
 
-        public static string INSTALLED_DBDIR_MD5 = "55eb0e151c0c1913f33e3c9bf95f7ee8";
+        public static string INSTALLED_DBDIR_MD5 = "0d4ec357905a25b305e1a5953b982373";
 
         /// <summary>
         /// One shared client serves both update checks.
