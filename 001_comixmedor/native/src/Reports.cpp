@@ -96,9 +96,10 @@ CollectionReport CollectionReportGenerator::generate(DbSystem* db, CardCollectio
   CollectionReportSection& sets = report.mSections.back();
   CardExpansionList& exps = db->getExpList();
   for (int b = 0; b < exps.getBlockCount(); ++b)
-    for (const CardExpansion& e : exps.getBlock(b)->mExpansions)
+    for (const CardExpansion& e : exps.getBlock(b)->mExpansions) {
       sets.addRow(reportRow("set", e.getTitle().c_str(), SEARCH_PARAM_EXPANSION, e.getId().c_str()));
-  for (auto& row : sets.mRows) row.setId = row.searchValue;
+      sets.mRows.back().setId = e.getId();
+    }
   for (const auto& kv : coll->mItems) {
     Card card;
     if (!db->getDb().findCard(kv.first, card)) continue;
