@@ -5,6 +5,7 @@
 namespace Decked {
 
 class Deck;
+class CardProdMana;
 
 // A file of the card data (an image): its path relative to the art base URL and the file cache,
 // and its md5.
@@ -93,6 +94,10 @@ public:
   };
   Row row;
   int mQty = 0;
+  // The mana the card produces, by ManaType; false when it produces none.
+  bool prodMana(CardProdMana& mana) const;
+  // Adds qty for each coloured symbol of the cost to counts, indexed W U B R G.
+  void countColoredSymbols(int counts[5], int qty) const;
   vector<std::pair<string, string>> mManaSymbols;
 #endif
 };

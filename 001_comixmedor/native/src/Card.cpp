@@ -99,6 +99,28 @@ static bool hasColor(const string& colors, int clr) {
 }
 bool Card::isColor(CardColor clr) const { return hasColor(row.colors, clr); }
 bool Card::isColorID(CardIDColor clr) const { return hasColor(row.colorId, clr); }
+bool Card::prodMana(CardProdMana& mana) const {
+  static const string order = "UWGRBCA";  // ManaType order; A is any colour
+  bool any = false;
+  for (int& m : mana.mana) m = 0;
+  for (char l : row.prodMana) {
+    size_t t = order.find(l);
+    if (t != string::npos) {
+      mana.mana[t] = 1;
+      any = true;
+    }
+  }
+  return any;
+}
+
+void Card::countColoredSymbols(int counts[5], int qty) const {
+  static const string colors = "WUBRG";
+  ManaSymbols syms(row.manaCost.c_str());
+  for (int i = 0; i < syms.count(); ++i)
+    for (char l : syms.get(i))
+      if (colors.find(l) != string::npos) counts[colors.find(l)] += qty;
+}
+
 int Card::draftRating() const { return row.draftRating; }
 bool Card::isMoneyRare() const { return row.moneyRare; }
 

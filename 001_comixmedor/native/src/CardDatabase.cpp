@@ -155,18 +155,7 @@ SearchCardResults CardDatabase::findAllByName(const char* name) {
 // The letters of the produced mana, by ManaType: U W G R B, C colourless, A any colour.
 bool CardDatabase::loadCardProdMana(int mvid, CardProdMana& mana) {
   Card c;
-  if (!findCard(mvid, c)) return false;
-  static const string order = "UWGRBCA";
-  bool any = false;
-  for (int& m : mana.mana) m = 0;
-  for (char l : c.row.prodMana) {
-    size_t t = order.find(l);
-    if (t != string::npos) {
-      mana.mana[t] = 1;
-      any = true;
-    }
-  }
-  return any;
+  return findCard(mvid, c) && c.prodMana(mana);
 }
 
 bool CardDatabase::getCardDraftRec(int mvid, CardDraftRec& rec) {

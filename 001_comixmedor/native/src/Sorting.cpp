@@ -169,16 +169,13 @@ void DeckStats::compile(const Deck& deck) {
   mTypes = mSymbols = mCurve = DeckStatsAggregate();
   int spells = 0, costs = 0;
   map<int, int> curve;
-  map<char, int> symbols;
+  int symbols[5] = {};
   int types[7] = {};
   for (const auto& kv : deck.main().mCards) {
     const Card& c = kv.second;
     for (int t = 0; t < 7; ++t)
       if (c.type().find(kTypes[t]) != string::npos) types[t] += c.qty();
-    ManaSymbols syms(c.manaCost().c_str());
-    for (int i = 0; i < syms.count(); ++i)
-      for (char l : syms.get(i))
-        if (string("WUBRG").find(l) != string::npos) symbols[l] += c.qty();
+    c.countColoredSymbols(symbols, c.qty());
     if (!c.isLand()) {
       curve[c.cmc()] += c.qty();
       spells += c.qty();
@@ -188,10 +185,10 @@ void DeckStats::compile(const Deck& deck) {
   for (int t = 0; t < 7; ++t)
     if (types[t] > 0) mTypes.add(kTypes[t], types[t]);
   mTypes.mTotal = deck.main().totalQty();
-  for (char l : string("WUBRG"))
-    if (symbols.count(l)) {
-      mSymbols.add(string(1, l), symbols[l]);
-      mSymbols.mTotal += symbols[l];
+  for (int i = 0; i < 5; ++i)
+    if (symbols[i] > 0) {
+      mSymbols.add(string(1, "WUBRG"[i]), symbols[i]);
+      mSymbols.mTotal += symbols[i];
     }
   for (int cmc = 0; !curve.empty() && cmc <= curve.rbegin()->first; ++cmc) mCurve.add(std::to_string(cmc), curve[cmc]);
   mCurve.mTotal = spells;
@@ -229,8 +226,7 @@ void CardTotals::add(const Card& c, int qty) {
 }
 
 namespace {
-const char* kBasics[] = {"Plains", "Island", "Swamp", "Mountain", "Forest"};
-const string kColors = "WUBRG";
+const char* kBasics[] = {"Plains", "Island", "Swamp", "Mountain", "Forest"};  // W U B R G
 }
 
 AddLandsCalculator::AddLandsCalculator() {}
@@ -261,7 +257,7 @@ double AddLandsCalculator::guessSettings(const Deck& deck) {
 void AddLandsCalculator::calculate(CardDatabase& db, const Deck& deck, double pct) {
   mLands.clear();
   int spells = 0, kept = 0;
-  double symbols[5] = {};
+  int symbols[5] = {};
   for (const auto& kv : deck.main().mCards) {
     const Card& c = kv.second;
     if (c.isLand()) {
@@ -269,10 +265,7 @@ void AddLandsCalculator::calculate(CardDatabase& db, const Deck& deck, double pc
       continue;
     }
     spells += c.qty();
-    ManaSymbols syms(c.manaCost().c_str());
-    for (int i = 0; i < syms.count(); ++i)
-      for (char l : syms.get(i))
-        if (kColors.find(l) != string::npos) symbols[kColors.find(l)] += c.qty();
+    c.countColoredSymbols(symbols, c.qty());
   }
   double p = std::min(std::max(pct, 0.0), 99.0) / 100.0;
   int lands = (int)std::lround(spells * p / (1 - p)) - kept;
@@ -314,16 +307,17 @@ ManaDrawStats::ManaDrawStats() {}
 // every mana type, at least the target's number of cards that produce it: the multivariate
 // hypergeometric law over the main part, each card counted by the types it produces.
 void ManaDrawStats::setupDeck(const Deck& deck, const CardProdMana& target, int minDraw, int maxDraw) {
-  static const string order = "UWGRBCA";  // ManaType order
-  map<int, int> byMask;                   // produced types as a bit mask -> cards
+  map<int, int> byMask;  // produced types as a bit mask -> cards
   int total = 0;
   for (const auto& kv : deck.main().mCards) {
+    CardProdMana prod;
     int mask = 0;
-    for (char l : kv.second.row.prodMana) {
-      if (l == 'A') mask |= 0x1F;
-      else if (order.find(l) != string::npos) mask |= 1 << order.find(l);
+    if (kv.second.prodMana(prod)) {
+      for (int t = 0; t < 7; ++t)
+        if (prod.mana[t]) mask |= 1 << t;
+      if (prod.mana[MANA_TYPE_ANY]) mask |= 0x1F;  // any colour is each of the five
+      mask |= 1 << MANA_TYPE_ANY;
     }
-    if (mask) mask |= 1 << MANA_TYPE_ANY;
     byMask[mask] += kv.second.qty();
     total += kv.second.qty();
   }
