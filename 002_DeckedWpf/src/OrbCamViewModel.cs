@@ -212,9 +212,9 @@ namespace DeckedWpf
             // one row with quantity 2.
             if (Cards.Count == 0 || Cards.First().Card.mvid() != c.mvid())
             {
-                var row = new UiCardRow(null, c);
                 // The quantity lives on the card object, so a new row always starts at 1.
                 c.setQty(1);
+                var row = new UiCardRow(null, c);
                 Cards.Insert(0, row);
             }
             else
