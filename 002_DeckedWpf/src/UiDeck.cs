@@ -48,6 +48,7 @@ namespace DeckedWpf {
             // written over unsaved.dec.
             SaveDeck(null);
             RefreshRows();
+            NotifyPropertyChanged("Notes");
         }
 
         public void SaveDeck(string filename) {
@@ -93,9 +94,10 @@ namespace DeckedWpf {
             MyConfig.Instance.LoadedDeck = infile;
             mFilePath = infile;
             NotifyPropertyChanged("Filename");
+            NotifyPropertyChanged("Notes");
         }
 
-        public string Notes { get { return mDeck.notes(); } set { mDeck.setNotes(value); } }
+        public string Notes { get { return mDeck.notes(); } set { mDeck.setNotes(value); Save(); } }
 
         /// <summary>
         /// Get a list of valid sort types
