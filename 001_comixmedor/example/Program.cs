@@ -8,7 +8,7 @@ Directory.CreateDirectory(baseDir);
 
 var sys = new DbSystem();
 // The md5 of dbdir-209.zip, as WpfCardDb.INSTALLED_DBDIR_MD5 gives it.
-string res = sys.init(baseDir, Path.Combine(AppContext.BaseDirectory, "dbdir-209.zip"), 209, "0d4ec357905a25b305e1a5953b982373");
+string res = sys.init(baseDir, Path.Combine(AppContext.BaseDirectory, "dbdir-209.zip"), 209, "5ae7c5638e5c174a47391c20a06b0e08");
 if (res.Length > 0)
 {
     Console.Error.WriteLine(res);

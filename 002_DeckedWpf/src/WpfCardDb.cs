@@ -39,7 +39,7 @@ namespace DeckedWpf {
         /// </summary>
         public static int DBDIR_VERSION = 209;
 
-        public static string INSTALLED_DBDIR_MD5 = "0d4ec357905a25b305e1a5953b982373";
+        public static string INSTALLED_DBDIR_MD5 = "5ae7c5638e5c174a47391c20a06b0e08";
 
         /// <summary>
         /// One shared client serves both update checks.
