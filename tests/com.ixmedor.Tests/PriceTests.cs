@@ -108,6 +108,13 @@ public class PriceTests : IClassFixture<CardData>, IClassFixture<PriceServer>
         Assert.False(pricer.fetchPrice("up", 9999).isValid());
         Assert.False(pricer.fetchPrice("down", 1012).isValid());
         Assert.False(pricer.fetchPrice("nobody", 1012).isValid());
+
+        // A report of several cards asks an index that cannot be had once, not once per card.
+        var coll = new CardCollection();
+        foreach (int mvid in new[] { 1010, 1011, 1012 }) coll.setRegularQty(mvid, 1);
+        int before = server.Downloads;
+        new CollectionReportGenerator().generate(data.Sys, coll, server.Source("down-report", down.indexUrl));
+        Assert.Equal(before + 1, server.Downloads);
     }
 
     [Fact]

@@ -63,7 +63,8 @@ void PricerSystem::addPricer(CardPriceSource* src) {
 }
 
 // The source's index: kept in memory, else read from the cache folder, downloaded again through
-// the host when missing or stale; a stale copy serves when the download fails.
+// the host when missing or stale; a stale copy (or no index) serves when the download fails, and is
+// kept as a downloaded one is, so that the source is asked once.
 std::shared_ptr<PricerSystem::Index> PricerSystem::index(CardPriceSource* src) {
   auto it = mIndexes.find(src->sourceId);
   if (it != mIndexes.end()) return it->second;
@@ -84,7 +85,7 @@ std::shared_ptr<PricerSystem::Index> PricerSystem::index(CardPriceSource* src) {
     stale = false;
   }
   auto idx = std::make_shared<Index>(Index{JsonReader(text), stale});
-  if (idx->json.isValid()) mIndexes[src->sourceId] = idx;
+  mIndexes[src->sourceId] = idx;
   return idx;
 }
 
