@@ -117,8 +117,6 @@ bool fetchUrl(const string& url, string& body);
 // Backslash escapes for newlines, tabs and backslashes, so a text fits on one line of a field.
 string escapeText(const string& s);
 string unescapeText(const string& s);
-// The error of work that a later change implements.
-[[noreturn]] void notYet(const char* work);
 #endif
 }
 

@@ -36,7 +36,6 @@ public:
   bool loadModel(const char* path);
   bool unloadModel(const char* path);
   void unloadAll();
-  int modelCount() const;
   ImageAnalyzerResult analyze(const unsigned char* loadmem_bytes, int width, int height);
 #ifndef SWIG
 private:
@@ -45,7 +44,7 @@ private:
     vector<std::pair<int, vector<double>>> refs;  // mvid, normalised reference image
   };
   map<string, Model> mModels;
-  mutable std::mutex mMutex;
+  std::mutex mMutex;
 #endif
 };
 

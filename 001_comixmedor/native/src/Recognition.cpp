@@ -75,11 +75,6 @@ void ImageAnalyzer::unloadAll() {
   mModels.clear();
 }
 
-int ImageAnalyzer::modelCount() const {
-  std::lock_guard<std::mutex> lock(mMutex);
-  return (int)mModels.size();
-}
-
 // Each reference image scores 100 times its squared correlation with the crop (0 when they are
 // unlike); the ten best come back, best first.
 ImageAnalyzerResult ImageAnalyzer::analyze(const unsigned char* loadmem_bytes, int width, int height) {

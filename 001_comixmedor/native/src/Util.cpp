@@ -15,7 +15,6 @@
 #include <fstream>
 #include <iostream>
 #include <sstream>
-#include <stdexcept>
 
 namespace fs = std::filesystem;
 
@@ -65,8 +64,6 @@ bool fetchUrl(const string& url, string& body) {
   if (!gFetchUrl) return false;
   return gFetchUrl(url.c_str(), &body) != 0;
 }
-
-void notYet(const char* work) { throw std::logic_error(string("not implemented yet: ") + work); }
 
 string boolToString(bool b) { return b ? "true" : "false"; }
 
