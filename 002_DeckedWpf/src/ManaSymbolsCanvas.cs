@@ -35,7 +35,7 @@ namespace DeckedWpf {
         }
 
         private static void OnSingleSymbolPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-            (d as ManaSymbolsCanvas).SingleSymbol = e.NewValue.ToString();
+            (d as ManaSymbolsCanvas).SingleSymbol = (string)e.NewValue ?? "";
         }
 
         public static readonly DependencyProperty SymbolsProperty =
@@ -84,7 +84,7 @@ namespace DeckedWpf {
         }
 
         private static void OnSymbolsPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-            (d as ManaSymbolsCanvas).Symbols = e.NewValue.ToString();
+            (d as ManaSymbolsCanvas).Symbols = (string)e.NewValue;
         }
     }
 
