@@ -124,8 +124,9 @@ namespace DeckedWpf {
         }
 
         public void AddCard(Card c, int qty) {
-            // Adds to the regular count only. For example, holding 2 and adding 3 stores 5.
-            SetCardQty(false, c, mColl.item(c.mvid()).regularQty + qty);
+            // Adds to the regular count only. For example, holding 2 and adding 3 stores 5. A
+            // night-side card counts from its transform card, where SetCardQty stores it.
+            SetCardQty(false, c, mColl.item(c.isNightSide() ? c.transformMvid() : c.mvid()).regularQty + qty);
         }
 
         public void AddCardList(CardList cl) {
