@@ -192,8 +192,11 @@ namespace DeckedWpf
                         string queryWebAddr = string.Format(webAddress, mvidstr);
                         Console.WriteLine("Sending " + queryWebAddr);
                         // The response task is not awaited, so the match does not wait on the
-                        // request.
-                        WebRequest.Create(queryWebAddr).GetResponseAsync();
+                        // request. Its response is closed, or its failure written out, when it ends.
+                        WebRequest.Create(queryWebAddr).GetResponseAsync().ContinueWith(t => {
+                            if (t.IsFaulted) Console.WriteLine("Failed " + queryWebAddr + ": " + t.Exception.GetBaseException().Message);
+                            else t.Result.Dispose();
+                        });
                     }
                 }
             }
