@@ -182,7 +182,12 @@ namespace DeckedWpf.settings
         /// This replaces mUpdateInfo, so the import uses the beta source, version and md5.
         /// </summary>
         private async void UpdateVersionBtn_Click(object sender, RoutedEventArgs e) {
-            mUpdateInfo = await WpfCardDb.Instance.CheckForBetaUpdatesAsync();
+            try {
+                mUpdateInfo = await WpfCardDb.Instance.CheckForBetaUpdatesAsync();
+            } catch (Exception ex) {
+                ContentBlock.Text = "Unable to find updates:" + ex.Message;
+                return;
+            }
 
             mTempFile = System.IO.Path.GetTempFileName();
             mWebClient = new WebClient();
