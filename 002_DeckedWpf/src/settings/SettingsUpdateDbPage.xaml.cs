@@ -126,13 +126,19 @@ namespace DeckedWpf.settings
 
         /// <summary>
         /// The import runs off the UI thread and checks against the md5 from mUpdateInfo. An empty
-        /// err means success; on error the state is reset so Update can be tried again.
+        /// err means success; on error, or when the import throws, the state is reset so Update can
+        /// be tried again.
         /// </summary>
         private async Task ImportDatabaseAsync() {
             ContentBlock.Text = "Updating database " + mUpdateInfo.version.ToString() + "...";
-            string err = await Task.Run(() => {
-                return dbcrosswin.importDbDir(WpfCardDb.Instance.BaseDbDir, mTempFile, mUpdateInfo.md5);
-            });
+            string err;
+            try {
+                err = await Task.Run(() => {
+                    return dbcrosswin.importDbDir(WpfCardDb.Instance.BaseDbDir, mTempFile, mUpdateInfo.md5);
+                });
+            } catch (Exception ex) {
+                err = ex.Message;
+            }
 
             if (err.Length == 0) {
                 MessageBox.Show("Database updated. Please restart the app.");
