@@ -152,6 +152,11 @@ namespace DeckedWpf.settings
         }
 
         private void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e) {
+            // A download that a newer one has replaced leaves the page to the newer one.
+            if (mWebClient != null && sender != mWebClient) {
+                return;
+            }
+
             // CancelUpdate has already cleared mWebClient on this path.
             if (e.Cancelled) {
                 ContentBlock.Text = "Update Cancelled";
@@ -185,7 +190,8 @@ namespace DeckedWpf.settings
         }
 
         /// <summary>
-        /// This replaces mUpdateInfo, so the import uses the beta source, version and md5.
+        /// This replaces mUpdateInfo, so the import uses the beta source, version and md5. A
+        /// running download is cancelled first.
         /// </summary>
         private async void UpdateVersionBtn_Click(object sender, RoutedEventArgs e) {
             try {
@@ -195,6 +201,7 @@ namespace DeckedWpf.settings
                 return;
             }
 
+            CancelUpdate();
             mTempFile = System.IO.Path.GetTempFileName();
             mWebClient = new WebClient();
             mWebClient.DownloadFileCompleted += wc_DownloadFileCompleted;
