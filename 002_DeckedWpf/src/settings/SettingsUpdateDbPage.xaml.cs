@@ -109,12 +109,13 @@ namespace DeckedWpf.settings
         /// </summary>
         private void Update_Click(object sender, RoutedEventArgs e) {
             if (mWebClient == null) {
-                // GetTempFileName creates an empty file that the download overwrites.
+                // GetTempFileName creates an empty file that the download overwrites. The download
+                // carries its file, so its completion can remove it.
                 mTempFile = System.IO.Path.GetTempFileName();
                 mWebClient = new WebClient();
                 mWebClient.DownloadFileCompleted += wc_DownloadFileCompleted;
                 mWebClient.DownloadProgressChanged += wc_DownloadProgressChanged;
-                mWebClient.DownloadFileAsync(new Uri(mUpdateInfo.source), mTempFile);
+                mWebClient.DownloadFileAsync(new Uri(mUpdateInfo.source), mTempFile, mTempFile);
                 ContentBlock.Text = "Downloading update...";
                 DownloadProgress.Visibility = Visibility.Visible;
                 UpdateBtn.Content = "Cancel";
@@ -139,6 +140,7 @@ namespace DeckedWpf.settings
             } catch (Exception ex) {
                 err = ex.Message;
             }
+            File.Delete(mTempFile);
 
             if (err.Length == 0) {
                 MessageBox.Show("Database updated. Please restart the app.");
@@ -154,11 +156,13 @@ namespace DeckedWpf.settings
         private void wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e) {
             // A download that a newer one has replaced leaves the page to the newer one.
             if (mWebClient != null && sender != mWebClient) {
+                File.Delete((string)e.UserState);
                 return;
             }
 
             // CancelUpdate has already cleared mWebClient on this path.
             if (e.Cancelled) {
+                File.Delete((string)e.UserState);
                 ContentBlock.Text = "Update Cancelled";
                 DownloadProgress.Visibility = Visibility.Hidden;
                 UpdateBtn.Content = "Update";
@@ -166,6 +170,7 @@ namespace DeckedWpf.settings
             }
 
             if (e.Error != null) {
+                File.Delete((string)e.UserState);
                 ContentBlock.Text = e.Error.Message;
                 DownloadProgress.Visibility = Visibility.Hidden;
                 UpdateBtn.Content = "Update";
@@ -206,7 +211,7 @@ namespace DeckedWpf.settings
             mWebClient = new WebClient();
             mWebClient.DownloadFileCompleted += wc_DownloadFileCompleted;
             mWebClient.DownloadProgressChanged += wc_DownloadProgressChanged;
-            mWebClient.DownloadFileAsync(new Uri(mUpdateInfo.source), mTempFile);
+            mWebClient.DownloadFileAsync(new Uri(mUpdateInfo.source), mTempFile, mTempFile);
             ContentBlock.Text = "Downloading update...";
             DownloadProgress.Visibility = Visibility.Visible;
             UpdateBtn.Content = "Cancel";
