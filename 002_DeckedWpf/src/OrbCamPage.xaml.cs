@@ -473,7 +473,8 @@ namespace DeckedWpf {
 
       /// <summary>
       /// Recognition works on its own copy because GetBytes flips that bitmap in place. The display
-      /// keeps a separate unflipped copy.
+      /// keeps a separate unflipped copy. The replaced display copy is released on the UI thread,
+      /// where the paint and mouse handlers read it.
       /// </summary>
       void mVideoSource_NewFrame(Bitmap bitmap) {
 
@@ -484,13 +485,17 @@ namespace DeckedWpf {
             if (!IsContinuousRecognize) {
                IsRecognizerPaused = true;
             }
-            var recogCopy = new Bitmap(bitmap);
+            using var recogCopy = new Bitmap(bitmap);
             await Task.Run(() => {
                byte[] src = GetBytes(recogCopy);
                controller.DoRecognize(src, BOX_W, BOX_H);
             });
          });
+         Bitmap oldDisplayBitmap = mDisplayBitmap;
          mDisplayBitmap = new Bitmap(bitmap);
+         if (oldDisplayBitmap != null) {
+            Dispatcher.BeginInvoke(new Action(oldDisplayBitmap.Dispose));
+         }
       }
 
       /// <summary>
