@@ -562,17 +562,17 @@ namespace DeckedWpf {
 
       void pictureBox_Paint(object sender, PaintEventArgs e) {
          Graphics g = e.Graphics;
-         SolidBrush brush = new SolidBrush(Color.FromArgb(127, Color.Black));
+         using SolidBrush brush = new SolidBrush(Color.FromArgb(127, Color.Black));
          // Same single read as in the mouse handler, so one paint uses one frame throughout.
          Bitmap displayBitmap = this.mDisplayBitmap;
          if (displayBitmap == null) {
-            g.FillRectangle(new SolidBrush(Color.Gray), g.ClipBounds);
+            g.FillRectangle(System.Drawing.Brushes.Gray, g.ClipBounds);
             return;
          }
 
          double ratio;
          Rectangle dest = bestrect(displayBitmap.Width, displayBitmap.Height, pictureBox.Width, pictureBox.Height, out ratio);
-         var whiteBrush = new SolidBrush(Color.White);
+         using var whiteBrush = new SolidBrush(Color.White);
          g.FillRectangle(whiteBrush, g.ClipBounds);
          // The two flips cancel out. The frame is mirrored on screen only when exactly one is set,
          // by drawing with a negative width from the right edge.
