@@ -96,6 +96,7 @@ namespace DeckedWpf {
       bool mDisplayFlipHorizontal;
 
       Bitmap mDisplayBitmap;
+      Timer mRepaintTimer;
 
       double boxX = 0.5, boxY = 0.5;
       /// <summary>
@@ -169,7 +170,7 @@ namespace DeckedWpf {
          SetAnimateSelectCameraButton(true);
 
          // A Windows Forms timer ticks on the UI thread. 33 ms gives about 30 repaints a second,
-         // whatever the camera's frame rate.
+         // whatever the camera's frame rate. Leaving the page stops it; each load starts a new one.
          Timer timer = new Timer {
             Interval = 33,
          };
@@ -177,6 +178,7 @@ namespace DeckedWpf {
             pictureBox.Refresh();
          };
          timer.Start();
+         mRepaintTimer = timer;
       }
 
       void IOrbCamUI.RunOnMainThread(Action act) {
@@ -294,6 +296,7 @@ namespace DeckedWpf {
          if (cam != null) {
             cam.StopCapture();
          }
+         mRepaintTimer?.Dispose();
          controller.UnloadAllAsync();
       }
 
