@@ -132,8 +132,8 @@ namespace DeckedWpf {
 
         public ImageSource GetSetIcon(string exp, string rare) {
             // Shares mSetIconCache with the one-argument form, keyed by the joined string: "ABC"
-            // with "R" is stored as "ABCR".
-            string key = exp + rare;
+            // with "R" is stored as "ABC/R", apart from a set whose code is "ABCR".
+            string key = exp + "/" + rare;
             return GetCachedIcon(mSetIconCache, key, () => {
                 return img(dbSystem.getSetIconPath(exp, rare));
             });
