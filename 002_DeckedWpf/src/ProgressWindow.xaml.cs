@@ -55,9 +55,13 @@ namespace DeckedWpf
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        mCanClose = true;
-                        DialogResult = true;
-                        Close();
+                        // The window is already closed when the post-execute delegate failed.
+                        if (!mCanClose)
+                        {
+                            mCanClose = true;
+                            DialogResult = true;
+                            Close();
+                        }
                         MessageBox.Show("Error:" + ex.Message);
                     });
                 }
