@@ -156,7 +156,8 @@ namespace DeckedWpf {
                     comDC.Card tCard = new comDC.Card();
                     db.findCard(c.transformMvid(), tCard);
                     // Only the display row changes. SelectedCard and the prices keep following the
-                    // chosen face.
+                    // chosen face. The old display row is disposed before it is replaced.
+                    mDisplayUiCard.Dispose();
                     mDisplayUiCard = new SelectedUiCardRow(CollRef, tCard);
                     NotifyPropertyChanged(nameof(DisplayUiCard));
                 });
