@@ -59,7 +59,7 @@ namespace DeckedWpf
         void mColl_OnQtyChanged(object coll, Card card)
         {
             SearchResults.NotifyCollQtyChanged();
-            UpdateColectionSearchQuantity();
+            UpdateCollectionSearchQuantity();
         }
 
         public void Reset()
@@ -241,9 +241,9 @@ namespace DeckedWpf
         {
             get
             {
-                // True unless collection row 2 is selected. It is raised after every search
-                // because its value follows the collection choice.
-                return CollSelectedIndex != 2;
+                // True unless the "not owned" collection row is selected. It is raised after every
+                // search because its value follows the collection choice.
+                return CollSelectedIndex != (int)SearchCollEnum.SEARCH_COLL_NO_QTY;
             }
         }
 
@@ -289,14 +289,14 @@ namespace DeckedWpf
             NotifyPropertyChanged("HasNextPage");
             NotifyPropertyChanged("HasPrevPage");
             NotifyPropertyChanged("SearchingOwned");
-            UpdateColectionSearchQuantity();
+            UpdateCollectionSearchQuantity();
         }
 
         /// <summary>
         /// Sums owned copies over every entry in mSearchResults. An mvid that appears twice is
         /// counted twice. For example, entries owning 2 and 3 copies give CollectionQty 5.
         /// </summary>
-        private void UpdateColectionSearchQuantity()
+        private void UpdateCollectionSearchQuantity()
         {
             int collqty = 0;
             for (int i = 0; i < mSearchResults.count(); i++)
