@@ -31,26 +31,25 @@ namespace DeckedWpf
                 CollectionReport report = gen.generate(WpfCardDb.Instance.DbSystem, MainWindow.Instance.Coll.Coll, source);
                 // The id-to-index map is new on every refresh. It only merges repeated ids within
                 // this one report.
-                Dictionary<string, int> save = new Dictionary<string, int>();
+                Dictionary<string, int> rowIndexById = new Dictionary<string, int>();
                 Rows.Clear();
-                ShowReport(report, source, save);
+                ShowReport(report, source, rowIndexById);
             }
         }
 
-        private void ShowReport(CollectionReport report, CardPriceSource source, Dictionary<string, int> save)
+        private void ShowReport(CollectionReport report, CardPriceSource source, Dictionary<string, int> rowIndexById)
         {
-            var obs = Rows;
             for (int r = 0; r < report.sectionCount(); r++) {
                 CollectionReportSection section = report.getSection(r);
                 // The section total row is marked true; card rows below it are marked false.
                 var sectionRow = new UiCollPriceRow(section.title, section.price.regularPrice.qty, section.price.regularPrice.cents, section.price.foilPrice.qty, section.price.foilPrice.cents, true, source);
-                addRow(obs, save, sectionRow, section.sectionId);
+                addRow(Rows, rowIndexById, sectionRow, section.sectionId);
                 for (int c = 0; c < section.rowCount(); c++) {
                     CollectionReportRow row = section.getRow(c);
                     var uiRow = new UiCollPriceRow(row.title, row.price.regularPrice.qty, row.price.regularPrice.cents, row.price.foilPrice.qty, row.price.foilPrice.cents, false, source);
                     // The id joins the section id and row title with "//". The same title under
                     // two sections stays distinct, for example "A//X" and "B//X".
-                    addRow(obs, save, uiRow, section.sectionId + "//" + row.title);
+                    addRow(Rows, rowIndexById, uiRow, section.sectionId + "//" + row.title);
                 }
             }
         }
@@ -59,12 +58,12 @@ namespace DeckedWpf
         /// The first time an id appears, the row is appended and its index recorded. A repeat
         /// replaces the row at that index, so row order follows first appearance.
         /// </summary>
-        private void addRow(ObservableCollection<UiCollPriceRow> obs, Dictionary<string, int> save, UiCollPriceRow newRow, string saveId)
+        private void addRow(ObservableCollection<UiCollPriceRow> obs, Dictionary<string, int> rowIndexById, UiCollPriceRow newRow, string rowId)
         {
-            if (save.ContainsKey(saveId)) {
-                obs[save[saveId]] = newRow;
+            if (rowIndexById.ContainsKey(rowId)) {
+                obs[rowIndexById[rowId]] = newRow;
             } else {
-                save[saveId] = obs.Count;
+                rowIndexById[rowId] = obs.Count;
                 obs.Add(newRow);
             }
         }

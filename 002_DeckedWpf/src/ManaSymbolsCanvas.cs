@@ -70,16 +70,16 @@ namespace DeckedWpf {
             // Scales icons to fit Width, capped at the natural 20 units each. Width 60 with 5
             // symbols gives 0.6, so each icon is 12 wide. With 2 symbols the ratio 1.5 is capped
             // to 1.0.
-            double gsize = (this.Width / (this.mImages.Length * 20));
-            if (gsize > 1.0) {
-                gsize = 1.0;
+            double scale = (this.Width / (this.mImages.Length * 20));
+            if (scale > 1.0) {
+                scale = 1.0;
             }
 
-            double h = 20 * gsize;
+            double h = 20 * scale;
             // Centres the row vertically within Height.
             double yTop = (this.Height - h) / 2;
             for (int i = 0; i < this.mImages.Length; i++) {
-                dc.DrawImage(this.mImages[i], new Rect(i * 20.0 * gsize, yTop, 20 * gsize, 20 * gsize));
+                dc.DrawImage(this.mImages[i], new Rect(i * 20.0 * scale, yTop, 20 * scale, 20 * scale));
             }
         }
 

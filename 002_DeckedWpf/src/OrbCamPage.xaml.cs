@@ -224,7 +224,6 @@ namespace DeckedWpf {
 
 
       public void UnselectExp(CardExpansion exp) {
-         string slug = dbcrosswin.slugify(exp.getId());
          string path = orbCache.load(exp.getOrbPath());
          string title = exp.getTitle();
          SetStatusText("Unloading " + title);
@@ -371,10 +370,10 @@ namespace DeckedWpf {
          };
          bool? ok = dialog.ShowDialog();
          if (ok == false) { return; }
-         var mPrivateOrb = dialog.FileName;
-         SetStatusText("Loading Private Orb " + mPrivateOrb);
-         controller.LoadModelAsync(mPrivateOrb).
-            ContinueWith(t => SetStatusText("Loaded Private Orb " + mPrivateOrb));
+         var orbPath = dialog.FileName;
+         SetStatusText("Loading Private Orb " + orbPath);
+         controller.LoadModelAsync(orbPath).
+            ContinueWith(t => SetStatusText("Loaded Private Orb " + orbPath));
       }
 
       private void UserControl_KeyUp(object sender, System.Windows.Input.KeyEventArgs e) {
@@ -509,10 +508,10 @@ namespace DeckedWpf {
          Console.WriteLine("PB: {0} {1}", e.X, e.Y);
          // Reads the field once, because new frames replace mDisplayBitmap while this handler
          // runs.
-         Bitmap mDisplayBitmap = this.mDisplayBitmap;
-         if (mDisplayBitmap == null) { return; }
+         Bitmap displayBitmap = this.mDisplayBitmap;
+         if (displayBitmap == null) { return; }
          double ratio;
-         Rectangle src = bestrect(mDisplayBitmap.Width, mDisplayBitmap.Height, pictureBox.Width, pictureBox.Height, out ratio);
+         Rectangle src = bestrect(displayBitmap.Width, displayBitmap.Height, pictureBox.Width, pictureBox.Height, out ratio);
          this.boxX = between((e.X - src.X) / (double)src.Width, 0, 1);
          this.boxY = between((e.Y - src.Y) / (double)src.Height, 0, 1);
       }

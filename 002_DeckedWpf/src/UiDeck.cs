@@ -13,7 +13,7 @@ namespace DeckedWpf {
         /// A collection of valid sort types
         /// </summary>
         private UiSortDeckOption[] mSortTypes;
-        private UiSortDeckOption mSelectedSortedType;
+        private UiSortDeckOption mSelectedSortType;
         private Deck mDeck = new Deck();
         private CardSorter mSorter = new CardSorter();
         private DeckStats mStats = new DeckStats();
@@ -29,7 +29,7 @@ namespace DeckedWpf {
             }
 
             // Assumes at least one sort item exists; an empty list would throw here.
-            mSelectedSortedType = mSortTypes[0];
+            mSelectedSortType = mSortTypes[0];
 
             string lastdeckpath = MyConfig.Instance.LoadedDeck;
 
@@ -104,9 +104,9 @@ namespace DeckedWpf {
         /// </summary>
         public UiSortDeckOption[] SortTypes { get { return mSortTypes; } }
         public UiSortDeckOption SelectedSortType {
-            get { return mSelectedSortedType; }
+            get { return mSelectedSortType; }
             set {
-                mSelectedSortedType = value;
+                mSelectedSortType = value;
                 NotifyPropertyChanged("IsSortByText");
                 RefreshRows();
             }
@@ -115,7 +115,7 @@ namespace DeckedWpf {
         /// <summary>
         /// SortText matters only when this sort type is selected.
         /// </summary>
-        public bool IsSortByText { get { return mSelectedSortedType.SortType == CardSortType.SORTBY_TEXT; } }
+        public bool IsSortByText { get { return mSelectedSortType.SortType == CardSortType.SORTBY_TEXT; } }
         /// <summary>
         /// Every change re-sorts and rebuilds the rows.
         /// </summary>
@@ -159,7 +159,7 @@ namespace DeckedWpf {
         public void RefreshRows() {
             // Reads MainWindow.Instance, which must already hold its collection before any UiDeck
             // is built, since the constructor reaches here through LoadDeck.
-            mSorter.setSortType(mSelectedSortedType.SortType);
+            mSorter.setSortType(mSelectedSortType.SortType);
             // Fetched on each refresh because UiCollection replaces its CardCollection on new or
             // load.
             mSorter.setSortColl(MainWindow.Instance.Coll.Coll);
