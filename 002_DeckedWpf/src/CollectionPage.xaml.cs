@@ -226,7 +226,7 @@ namespace DeckedWpf
             }
         }
 
-        private void Special_Click(object sender, RoutedEventArgs e) {
+        private void AddRemoveSearchResults_Click(object sender, RoutedEventArgs e) {
             int resultCount = this.SearchOpts.SearchResults.Count;
             // With no search results there is nothing to add, so no dialog is shown.
             if (resultCount == 0) {
@@ -237,7 +237,7 @@ namespace DeckedWpf
             if (dialog.ShowDialog()==true) {
                 // Index 0 means add and regular; any other index means remove and foil. One copy
                 // is added or removed for every card in the search results.
-                this.CollRef.DeltaCardQty((dialog.AddSubIndex == 0) ? 1 : -1, (dialog.RegFoilIndex == 0) ? false : true, SearchOpts.SearchResults);
+                this.CollRef.DeltaCardQty((dialog.AddSubIndex == 0) ? 1 : -1, dialog.RegFoilIndex != 0, SearchOpts.SearchResults);
             }
         }
 

@@ -12,7 +12,7 @@ namespace DeckedWpf.settings
         }
 
         //binding slider
-        public double SlValue { 
+        public double CardCamDupeDelay { 
             // The slider writes through on every value change, so dragging saves the config many
             // times.
             get { return MyConfig.Instance.CardCam_DupeDelay; } 
