@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.ComponentModel;
 
-using comDC = com.ixmedor;
+using com.ixmedor;
 
 namespace DeckedWpf {
     /// <summary>
@@ -51,7 +51,7 @@ namespace DeckedWpf {
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             RefreshPriceChart();
         }
-        public comDC.Card? SelectedCard {
+        public Card? SelectedCard {
             get {
                 if (mSelectedUiCard==null) return null;
                 return mSelectedUiCard.Card;
@@ -148,12 +148,12 @@ namespace DeckedWpf {
             SelectedUiCardRow? cr = DisplayUiCard;
             if (cr==null) return;
 
-            comDC.Card c = cr.Card;
+            Card c = cr.Card;
             // A transformMvid above zero marks a card with another face. The lookup runs inside
             // LockDb to use the database.
             if (c.transformMvid()>0) {
-                WpfCardDb.Instance.LockDb((comDC.CardDatabase db) => {
-                    comDC.Card tCard = new comDC.Card();
+                WpfCardDb.Instance.LockDb((CardDatabase db) => {
+                    Card tCard = new Card();
                     db.findCard(c.transformMvid(), tCard);
                     // Only the display row changes. SelectedCard and the prices keep following the
                     // chosen face. The old display row is disposed before it is replaced.

@@ -1,10 +1,4 @@
 using com.ixmedor;
-using System.Windows;
-using System.Drawing.Imaging;
-using System.Collections.Concurrent;
-using JsonReader = com.ixmedor.JsonReader;
-using MatchResult = com.ixmedor.MatchResult;
-using ImageAnalyzerResult = com.ixmedor.ImageAnalyzerResult;
 
 namespace DeckedWpf {
   public class UiTestGameCard : UiCardRow {
