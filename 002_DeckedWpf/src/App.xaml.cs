@@ -9,7 +9,7 @@ namespace DeckedWpf {
         /// <summary>
         /// The file given on the command line (a .coll2 collection or a deck), or null.
         /// </summary>
-        public static object StartupFilename { get; private set; }
+        public static string StartupFilename { get; private set; }
 
         private void Application_Startup(object sender, StartupEventArgs e) {
             if (e.Args.Length > 0) {

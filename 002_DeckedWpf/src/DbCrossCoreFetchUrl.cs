@@ -28,11 +28,10 @@ public static class DbCrossCoreFetchUrl
     {
         try
         {
-            var task = httpClient.GetByteArrayAsync(url);
-            var text = task.Result;
+            byte[] body = httpClient.GetByteArrayAsync(url).Result;
 
             // Hands the whole body to the core's buffer. An empty body passes length zero.
-            alloc_network_data(networkData, text, text.Length);
+            alloc_network_data(networkData, body, body.Length);
             return true;
         }
         catch (Exception e)

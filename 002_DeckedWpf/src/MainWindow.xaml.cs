@@ -57,9 +57,8 @@ namespace DeckedWpf {
         }
 
         private void ModernWindow_Loaded(object sender, RoutedEventArgs e) {
-            Object arg = App.StartupFilename;
-            if (arg != null) {
-                String fn = arg.ToString();
+            String fn = App.StartupFilename;
+            if (fn != null) {
                 // Files ending in ".coll2" open as a collection. Any other startup file is loaded
                 // as a deck.
                 if (fn.EndsWith(".coll2")) {

@@ -79,7 +79,7 @@ namespace DeckedWpf
             }
             catch (Exception ex){
                 Console.Out.WriteLine(ex);
-                LastError = ex.Message.ToString();
+                LastError = ex.Message;
                 // Kept so that clicking the error text can show the full details.
                 LastException = ex;
                 NotifyPropertyChanged(nameof(LastError));

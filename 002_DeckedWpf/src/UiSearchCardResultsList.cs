@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace DeckedWpf
 {
     /// <summary>
-    /// Adapts a search result set as a n IList<UiCardRow> for easy binding in WPF
+    /// Adapts a search result set as an IList<UiCardRow> for easy binding in WPF
     /// </summary>
     public class UiSearchCardResultsList : IList<UiCardRow>
     {

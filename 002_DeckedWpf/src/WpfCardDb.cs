@@ -124,8 +124,7 @@ namespace DeckedWpf {
         }
 
         public ImageSource GetSetIcon(string exp) {
-            string key = (string)exp;
-            return GetCachedIcon(mSetIconCache, key, () => {
+            return GetCachedIcon(mSetIconCache, exp, () => {
                 return img(dbSystem.getSetIconPath(exp));
             });
         }
