@@ -96,9 +96,9 @@ namespace com.ixmedor
             return ret;
         }
 
-        public void calculate(CardDatabase mDb, Deck deck, double pct)
+        public void calculate(CardDatabase db, Deck deck, double pct)
         {
-            dbcrosswinPINVOKE.AddLandsCalculator_calculate(swigCPtr, CardDatabase.getCPtr(mDb), Deck.getCPtr(deck), pct);
+            dbcrosswinPINVOKE.AddLandsCalculator_calculate(swigCPtr, CardDatabase.getCPtr(db), Deck.getCPtr(deck), pct);
             if (dbcrosswinPINVOKE.SWIGPendingException.Pending) throw dbcrosswinPINVOKE.SWIGPendingException.Retrieve();
         }
 

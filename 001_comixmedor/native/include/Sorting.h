@@ -125,7 +125,7 @@ public:
   bool isReplaceBasic() const;
   string getHeading() const;
   double guessSettings(const Deck& deck);
-  void calculate(CardDatabase& mDb, const Deck& deck, double pct);
+  void calculate(CardDatabase& db, const Deck& deck, double pct);
   void apply(Deck& deck);
   int getLandCount() const;
   void getLand(int idx, Card& dest) const;
