@@ -11,9 +11,9 @@ namespace com.ixmedor.Tests;
 public sealed class CardData : IDisposable
 {
     public static readonly string RepoRoot = FindRoot();
-    public static readonly string Zip = Path.Combine(RepoRoot, "002_DeckedWpf", "dbdir-209.zip");
+    public static readonly string Zip = Path.Combine(RepoRoot, "DeckedWpf", "dbdir-209.zip");
     public static readonly string Md5 = Regex.Match(
-        File.ReadAllText(Path.Combine(RepoRoot, "002_DeckedWpf", "src", "WpfCardDb.cs")),
+        File.ReadAllText(Path.Combine(RepoRoot, "DeckedWpf", "src", "WpfCardDb.cs")),
         "INSTALLED_DBDIR_MD5 = \"([0-9a-f]+)\"").Groups[1].Value;
 
     public readonly string BaseDir = Directory.CreateTempSubdirectory().FullName;
