@@ -100,20 +100,20 @@ namespace DeckedWpf
         /// An unknown key returns null, and assigning null removes the key. Every assignment
         /// rewrites the whole file, and a write error reaches the caller.
         /// </summary>
-        public string this[string idx]
+        public string this[string key]
         {
             get
             {
-                if (mValues.ContainsKey(idx))
-                    return mValues[idx];
+                if (mValues.ContainsKey(key))
+                    return mValues[key];
                 return null;
             }
             set
             {
                 if (value == null)
-                    mValues.Remove(idx);
+                    mValues.Remove(key);
                 else
-                    mValues[idx] = value;
+                    mValues[key] = value;
                 Save();
             }
         }

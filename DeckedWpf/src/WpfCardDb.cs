@@ -165,14 +165,14 @@ namespace DeckedWpf {
 
         public Task<com.ixmedor.Card> LoadCardAsync(int mvid) {
             return Task.Run(() => {
-                var o = new com.ixmedor.Card();
-                bool b = false;
+                var card = new com.ixmedor.Card();
+                bool found = false;
                 LockDb((com.ixmedor.CardDatabase db) => {
-                    b = db.findCard(mvid, o);
+                    found = db.findCard(mvid, card);
                 });
                 // Null when findCard finds nothing for mvid. The lookup runs on a thread-pool
                 // thread.
-                return (b == false) ? null : o;
+                return (found == false) ? null : card;
             });
         }
 
